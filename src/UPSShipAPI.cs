@@ -108,8 +108,6 @@ namespace UPSShipAPI
             bool ok = ShipUPS.ProcessShipment(security, shipInfo.ShipperAccount, shipToType, shipFromType, pkgList.ToArray(), shipInfo.SurePost, shipInfo.ServiceLevel, shipInfo.Description, shipInfo.Endorsement, shipInfo.CostCenter, shipInfo.PackageId, shipInfo.CarbonNeutral, out shipmentResponse, out errTitle, out errMessage);
             TOutputInfo outRec = new TOutputInfo();
             outRec.ErrMessage = errMessage;
-            // ErrCode is 1 for success and 0 for failure, the same convention VoidShipment uses.
-            outRec.ErrCode = ok ? 1 : 0;
             if (shipmentResponse != null)
             {
                 // ErrString carries the carrier's raw status code and ErrCode carries the derived
@@ -121,6 +119,8 @@ namespace UPSShipAPI
                 // above.
                 ok = shipmentResponse.Response.ResponseStatus.Code == "1";
             }
+            // ErrCode is 1 for success and 0 for failure, the same convention VoidShipment uses.
+            outRec.ErrCode = ok ? 1 : 0;
             if (ok)
             {
                 // pkgList always holds exactly one package, so this loop runs once. If more

@@ -30,6 +30,8 @@ namespace Stubs
         readonly string license, user, password;
         int sequence;
         public readonly Dictionary<string, Shipment> Shipments = new Dictionary<string, Shipment>();
+        // The response status every answer carries; a test may set another to get a reply that is no fault and no success.
+        public string StatusCode = "1", StatusDescription = "Success";
 
         class Fault : Exception
         {
@@ -173,9 +175,9 @@ namespace Stubs
                 + "</void:Status></void:SummaryResult></void:VoidShipmentResponse>";
         }
 
-        static string Status()
+        string Status()
         {
-            return "<common:Response><common:ResponseStatus><common:Code>1</common:Code><common:Description>Success</common:Description>"
+            return "<common:Response><common:ResponseStatus><common:Code>" + StatusCode + "</common:Code><common:Description>" + StatusDescription + "</common:Description>"
                 + "</common:ResponseStatus></common:Response>";
         }
 

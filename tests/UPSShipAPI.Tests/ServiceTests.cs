@@ -86,6 +86,18 @@ namespace UPSShipAPI.Tests
         }
 
         [Fact]
+        public void AStatusOtherThanOneIsAFailure()
+        {
+            server.StatusCode = "0";
+            server.StatusDescription = "Not shipped";
+            TOutputInfo result = new UPSShipAPI().ShipMailInnovations(Security, Parcel());
+            Assert.Equal(0, result.ErrCode);
+            Assert.Equal("0", result.ErrString);
+            Assert.Equal("Not shipped", result.ErrMessage);
+            Assert.Null(result.TrackingNumber);
+        }
+
+        [Fact]
         public void VoidShipmentVoidsABookedShipment()
         {
             TOutputInfo shipped = new UPSShipAPI().ShipMailInnovations(Security, Parcel());
