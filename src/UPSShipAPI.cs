@@ -262,15 +262,15 @@ namespace UPSShipAPI
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 ShipService shipSvc = new ShipService();
                 ShipmentRequest shipReq = new ShipmentRequest();
-                UPSSecurity shipServiceAccessToken = new UPSSecurity();
+                UPSSecurity shipSec = new UPSSecurity();
                 UPSSecurityServiceAccessToken shipAcc = new UPSSecurityServiceAccessToken();
                 shipAcc.AccessLicenseNumber = security.AccessLicenseNumber;
-                shipServiceAccessToken.ServiceAccessToken = shipAcc;
+                shipSec.ServiceAccessToken = shipAcc;
                 UPSSecurityUsernameToken shipUserName = new UPSSecurityUsernameToken();
                 shipUserName.Username = security.UserName;
                 shipUserName.Password = security.Password;
-                shipServiceAccessToken.UsernameToken = shipUserName;
-                shipSvc.UPSSecurityValue = shipServiceAccessToken;
+                shipSec.UsernameToken = shipUserName;
+                shipSvc.UPSSecurityValue = shipSec;
 
                 RequestType request = new RequestType();
                 String[] requestOption = { "nonvalidate" };
